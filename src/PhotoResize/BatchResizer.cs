@@ -193,7 +193,16 @@ namespace DorvaRo.PhotoResizer
 					}
 
 					foreach(PropertyItem item in photo.PropertyItems)
-						resizedPhoto.SetPropertyItem(item);
+					{
+						try
+						{
+							resizedPhoto.SetPropertyItem(item);
+						}
+						catch(NotSupportedException)
+						{
+							// a property the runtime refuses (Mono's GDI+ on a new Bitmap) is skipped
+						}
+					}
 
 					SaveImage(outputFilePath, resizedPhoto, inputCodec);
 				}

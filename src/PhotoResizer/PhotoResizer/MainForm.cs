@@ -179,7 +179,7 @@ namespace DorvaRo.PhotoResizer
         private void ResizerOnResizingFinished(DirectoryInfo outputDirectory)
         {
             currentlyResizing = false;
-            if (AutomaticallyOpenOutputDirectory && outputDirectory.Exists)
+            if (AutomaticallyOpenOutputDirectory && outputDirectory != null && outputDirectory.Exists)
             {
                 Process.Start(outputDirectory.FullName);
             }
