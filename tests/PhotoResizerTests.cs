@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using DorvaRo.PhotoResizer;
 using Microsoft.Win32;
 using Xunit;
 
