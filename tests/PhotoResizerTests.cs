@@ -25,9 +25,7 @@ namespace DorvaRo.PhotoResizer.Tests
             Picture(folder, "small.jpg", 300, 200, ImageFormat.Jpeg);
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "not a picture");
 
-            var form = new MainForm(new[] { folder });
-            form.Show();
-            PumpUntil(() => form.IsDisposed);
+            RunCommandLine(folder);
 
             string resized = Path.Combine(folder, "resized");
             AssertSize(Path.Combine(resized, "big.jpg"), 500, 250);
