@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -40,15 +41,23 @@ namespace DorvaRo.PhotoResizer.Tests
             string folder = NewFolder();
             Picture(folder, "big.jpg", 800, 600, ImageFormat.Jpeg);
             File.WriteAllText(Path.Combine(folder, "notes.txt"), "not a picture");
+            File.WriteAllText(Path.Combine(folder, "broken.jpg"), "not a picture either");
 
             var form = new MainForm(new string[0]);
             form.Show();
             Control status = form.Controls["status"];
             var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { folder }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All);
-            typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(status, new object[] { drop });
+            MethodInfo onDragDrop = typeof(Control).GetMethod("OnDragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            // no number in the size box: nothing starts, and a later drop still does
+            form.SizeBox.Text = "";
+            onDragDrop.Invoke(status, new object[] { drop });
+            Assert.StartsWith("Please enter a number", status.Text);
+            form.SizeBox.Text = "400";
+            onDragDrop.Invoke(status, new object[] { drop });
             PumpUntil(() => status.Text.StartsWith("Resizing done"));
 
-            Assert.Contains("There were 1 invalid files", status.Text);
+            Assert.Contains("There were 2 invalid files", status.Text);
             AssertSize(Path.Combine(folder, "resized", "big.jpg"), 400, 300);
             form.Close();
         }
@@ -73,6 +82,12 @@ namespace DorvaRo.PhotoResizer.Tests
             WriteSettings("100", 1, false, Configuration.OriginalOutput);
             RunCommandLine(folder);
             Assert.True(new FileInfo(Path.Combine(resized, "photo.jpg")).Length < highestQualityLength);
+
+            // output type PNG converts a small picture too, at its own size
+            Directory.Delete(resized, true);
+            WriteSettings("100", 9, false, "PNG");
+            RunCommandLine(folder);
+            AssertSize(Path.Combine(resized, "tiny.png"), 50, 20);
 
             // scale up enlarges a small picture; output type PNG converts every picture
             WriteSettings("100", 9, true, "PNG");
@@ -123,6 +138,38 @@ namespace DorvaRo.PhotoResizer.Tests
             about.PerformClick();
             Assert.True(window.Visible);
             window.Close();
+            form.Close();
+        }
+
+        [Fact]
+        public void UpdateCheckWithoutAnswerWarns()
+        {
+            WriteSettings("1024", 9, false, Configuration.OriginalOutput);
+            var form = new MainForm(new string[0]);
+            form.Show();
+            ToolStripItem checkForUpdates = ((ToolStripMenuItem)form.MainMenuStrip.Items[2]).DropDownItems[1];
+            string homepage = Constants.Homepage;
+            Constants.Homepage = "http://127.0.0.1:1/photoresizer.aspx"; // nothing answers here
+            string shown = null;
+            var closeMessage = new System.Windows.Forms.Timer { Interval = 100 };
+            closeMessage.Tick += delegate
+            {
+                Form message = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+                if (message != null)
+                {
+                    shown = message.Text;
+                    message.Close();
+                }
+            };
+            closeMessage.Start();
+
+            // the warning then opens the homepage, which Mono can't do
+            Exception error = Record.Exception(() => checkForUpdates.PerformClick());
+            closeMessage.Stop();
+            Constants.Homepage = homepage;
+
+            Assert.False(error is WebException, error?.ToString());
+            Assert.Equal("Check for updates", shown);
             form.Close();
         }
 

@@ -159,7 +159,19 @@ namespace DorvaRo.PhotoResizer
                 Directory.CreateDirectory(inputFileInfo.Directory.FullName + Path.DirectorySeparatorChar +ResizedSubDirectory);
 			string outputFilePath = inputFileInfo.DirectoryName + Path.DirectorySeparatorChar + ResizedSubDirectory + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(inputFilePath);
 
-			using(Image photo = Image.FromFile(inputFilePath))
+			Image photo;
+			try
+			{
+				photo = Image.FromFile(inputFilePath);
+			}
+			catch(OutOfMemoryException)
+			{
+				// GDI+ can't read it as a picture: it's an invalid file, skip it!
+				invalidFilesCount++;
+				return;
+			}
+
+			using(photo)
 			{
 				Image resizedPhoto = null;
 				try
@@ -169,8 +181,13 @@ namespace DorvaRo.PhotoResizer
                         //Do not resize if image smaller than desired size
                         if (!scaleUp && photo.Width <= desiredSize && photo.Height <= desiredSize)
                         {
-                            File.Copy(inputFilePath, outputFilePath + Path.GetExtension(inputFilePath));
-                            return;
+                            if (this.OutputCodec == null)
+                            {
+                                File.Copy(inputFilePath, outputFilePath + Path.GetExtension(inputFilePath));
+                                return;
+                            }
+                            // an output codec converts it, at its own size
+                            desiredSize = Math.Max(photo.Width, photo.Height);
                         }
 
 						int newWidth;

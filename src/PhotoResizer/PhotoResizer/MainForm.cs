@@ -156,13 +156,20 @@ namespace DorvaRo.PhotoResizer
                 return;
             }
 
+            int desiredSize;
+            if (!int.TryParse(SizeBox.Text, out desiredSize))
+            {
+                status.Text = "Please enter a number as the maximum width or height.";
+                return;
+            }
+
             currentlyResizing = true;
             this.closeOnFinish = closeOnFinish;
             //Update progress bar
             progressBar.Value = 0;
             progressBar.Minimum = 0;
             progressBar.Maximum = files.Count;
-            resizer.DesiredSize = Convert.ToInt32(SizeBox.Text);
+            resizer.DesiredSize = desiredSize;
             resizer.Compression = Compression * 10;            //Menu values range from 1 - 10
             resizer.ScaleUp = ScaleUp;
             resizer.OutputCodec = SelectedCodec;
@@ -263,7 +270,16 @@ namespace DorvaRo.PhotoResizer
         {
             using (var wcResponse = new WebClient())
             {
-                string response = wcResponse.DownloadString(Constants.Homepage + "?version=check");
+                string response;
+                try
+                {
+                    response = wcResponse.DownloadString(Constants.Homepage + "?version=check");
+                }
+                catch (WebException)
+                {
+                    //Offline or no answer: no version number, so the warning below is shown
+                    response = string.Empty;
+                }
                 double responseNumber;
                 if (double.TryParse(response, out responseNumber))
                 {
