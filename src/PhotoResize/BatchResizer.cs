@@ -99,7 +99,7 @@ namespace DorvaRo.PhotoResizer
 			this.invalidFilesCount = 0;
 			string message;
 			DateTime startTime = DateTime.Now;
-			DirectoryInfo returnObject = null;
+			DirectoryInfo outputDirectory = null;
 
 			foreach(string file in files)
 			{
@@ -129,8 +129,8 @@ namespace DorvaRo.PhotoResizer
 					this.mainForm.BeginInvoke(new UpdateStatusHandler(this.OnResizing), message, i);
 				ResizeOrCopy(file, DesiredSize, this.ScaleUp);
 				
-				if(returnObject == null)
-					returnObject = new DirectoryInfo(Path.Combine(Path.GetDirectoryName(file), ResizedSubDirectory));
+				if(outputDirectory == null)
+					outputDirectory = new DirectoryInfo(Path.Combine(Path.GetDirectoryName(file), ResizedSubDirectory));
 			}
 
 			message = "Resizing done.\n\nLook for resized pictures\nin the \"resized\" subfolder.";
@@ -139,7 +139,7 @@ namespace DorvaRo.PhotoResizer
 			if(this.OnResizing != null)
 				this.mainForm.BeginInvoke(this.updateStatusDelegate, message, files.Count);
 			if(this.OnResizingFinished != null)
-				this.mainForm.BeginInvoke(this.OnResizingFinished, returnObject);
+				this.mainForm.BeginInvoke(this.OnResizingFinished, outputDirectory);
 		}
 
 		private void ResizeOrCopy(string inputFilePath, int desiredSize, bool scaleUp)
